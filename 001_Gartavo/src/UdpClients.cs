@@ -171,7 +171,7 @@ namespace Gartavo
             Alter = false;
             // Always targets port 4001, whatever port InitSocket was given. Sends plain UTF-8 text
             // with no checksum header.
-            IPEndPoint bcast = new IPEndPoint(IPAddress.Broadcast, 4001);
+            IPEndPoint bcast = new IPEndPoint(CommDefine.BroadcastAddress, 4001);
             byte[] bytes = Encoding.UTF8.GetBytes(msg);
             udpClient.Send(bytes, bytes.Length, bcast);
         }

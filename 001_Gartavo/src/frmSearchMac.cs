@@ -76,14 +76,15 @@ namespace Gartavo
         //将接收到的数据添加到DataGridView中
         private void AddGridRow(CommDefine.BroadCastData data)
         {
-            if (!QuickCheck(Encoding.ASCII.GetString(data.sn)))
+            string sn = Encoding.ASCII.GetString(data.sn).TrimEnd('\0');                   //序列号不足字段长度时以 NUL 补齐
+            if (!QuickCheck(sn))
                 return;                                                                 //如果遍历网格中的数据发现相同的序列号则不进行添加
 
             IPAddress ip = null;
             string str = "";
             int i = this.dataGrid.RowCount;
             this.dataGrid.Rows.Add();
-            this.dataGrid[1, i].Value = Encoding.ASCII.GetString(data.sn);//序列号
+            this.dataGrid[1, i].Value = sn;//序列号
             this.dataGrid[1, i].ReadOnly = true;
             ip = new IPAddress(data.ip);
             this.dataGrid[2, i].Value = ip.ToString();                      //终端设备IP地址
@@ -176,13 +177,13 @@ namespace Gartavo
         private void btnBroadCast_Click(object sender, EventArgs e)
         {
             CommDefine.BroadCastData data = new CommDefine.BroadCastData();
-            udpClients.InitSocket(IPAddress.Broadcast, 4001);                          //设置广播通信发送端口
+            udpClients.InitSocket(CommDefine.BroadcastAddress, 4001);                          //设置广播通信发送端口
             int icount=0;
             for (int i = 0; i < this.dataGrid.RowCount; i++)
             {
                 data = new CommDefine.BroadCastData();
 
-                data.sn = Encoding.ASCII.GetBytes(dataGrid[1, i].Value.ToString());     //序列号
+                data.sn = Encoding.ASCII.GetBytes(dataGrid[1, i].Value.ToString().PadRight(16, '\0'));     //序列号
                 byte[] ip = IPAddress.Parse(dataGrid[2, i].Value.ToString()).GetAddressBytes();                         //本地ip地址
                 Array.Reverse(ip);
                 byte[] gateway = IPAddress.Parse(dataGrid[3, i].Value.ToString()).GetAddressBytes();                    //终端设备网关
