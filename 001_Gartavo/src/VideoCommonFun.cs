@@ -68,8 +68,8 @@ namespace Gartavo
             SDK_FACE_COMPARE_INFO stCmpInfo = new SDK_FACE_COMPARE_INFO();
             /*pic_head*/
             int iOffSet = Marshal.SizeOf(typeof(SDK_PICTURE_HEAD));
-            // Each picture section overwrites this name, so the name of the last picture present
-            // in the buffer wins.
+            // Each picture section sets this name to the name it read and saves its picture
+            // under it in jpgPath.
             string szFacePicName = "";
 
             /*facedata*/
@@ -116,6 +116,7 @@ namespace Gartavo
                 byte[] facebuf = new byte[PictureHead.nFacePicLen];
                 Marshal.Copy(RecvBuff, facebuf, 0, (int)PictureHead.nFacePicLen);
                 szFacePicName = stFaceAttr.stFacePicname;
+                SnapPicture(Path.Combine(jpgPath, szFacePicName), facebuf, (ulong)PictureHead.nFacePicLen);
                 iOffSet += (int)PictureHead.nFacePicLen;
             }
 
@@ -129,6 +130,7 @@ namespace Gartavo
                 byte[] framebuf = new byte[PictureHead.nFramePicLen];
                 Marshal.Copy(RecvBuff, framebuf, 0, (int)PictureHead.nFramePicLen);
                 szFacePicName = stFaceAttr.stFramePicname;
+                SnapPicture(Path.Combine(jpgPath, szFacePicName), framebuf, (ulong)PictureHead.nFramePicLen);
                 iOffSet += (int)PictureHead.nFramePicLen;
             }
 
@@ -142,6 +144,7 @@ namespace Gartavo
                 byte[] libbuf = new byte[PictureHead.nLibPicLen];
                 Marshal.Copy(RecvBuff, libbuf, 0, (int)PictureHead.nLibPicLen);
                 szFacePicName = stCmpInfo.stIndexInfo.picname;
+                SnapPicture(Path.Combine(jpgPath, szFacePicName), libbuf, (ulong)PictureHead.nLibPicLen);
                 iOffSet += (int)PictureHead.nLibPicLen;
             }
 
@@ -155,6 +158,7 @@ namespace Gartavo
                 byte[] bodybuff = new byte[PictureHead.nBodyPicLen];
                 Marshal.Copy(RecvBuff, bodybuff, 0, (int)PictureHead.nBodyPicLen);
                 szFacePicName = stFaceAttr.szBodyPicName;
+                SnapPicture(Path.Combine(jpgPath, szFacePicName), bodybuff, (ulong)PictureHead.nBodyPicLen);
                 iOffSet += (int)PictureHead.nBodyPicLen;
             }
         }
@@ -259,7 +263,7 @@ namespace Gartavo
 
         #endregion
 
-        public string jpgPath = "";
+        public string jpgPath = Settings.Default.PicturePath;
         /// <summary>
         /// 停止布控
         /// </summary>
@@ -307,7 +311,7 @@ namespace Gartavo
             VIDEO_SDK_FILEINDEX_INFO_EX FileIndexInfo = new VIDEO_SDK_FILEINDEX_INFO_EX();
             bool flags = false;
             WbExtend = (VIDEO_SDK_SMART_WB_CONFIG_EX)Marshal.PtrToStructure(pConfig, typeof(VIDEO_SDK_SMART_WB_CONFIG_EX));
-            FileIndexInfo = StructUtil.ByteArrayToStruct<VIDEO_SDK_FILEINDEX_INFO_EX>(WbExtend.uSmart.stUserInfo);
+            FileIndexInfo = StructUtils.ConverBytesToStructure<VIDEO_SDK_FILEINDEX_INFO_EX>(WbExtend.uSmart.stUserInfo);
 
             // Mode 6 only records the error code. The else-if chain below never matches 6.
             if (6 == WbExtend.iOpMode)//错误代码获取
@@ -349,7 +353,7 @@ namespace Gartavo
             }
             else if (19 == WbExtend.iOpMode)//人员信息统计
             {
-                SDK_SMART_CUSTOM_ATTEND_STATISTICS customAttendStatistics = StructUtil.ByteArrayToStruct<SDK_SMART_CUSTOM_ATTEND_STATISTICS>(WbExtend.uSmart.stAttendInfo);
+                SDK_SMART_CUSTOM_ATTEND_STATISTICS customAttendStatistics = StructUtils.ConverBytesToStructure<SDK_SMART_CUSTOM_ATTEND_STATISTICS>(WbExtend.uSmart.stAttendInfo);
                 int attendCount = CountInBuffer(customAttendStatistics.iCount, lbufsize, typeof(SDK_SMART_FACE_CMP_QUERY_INFO));
                 SDK_SMART_FACE_CMP_QUERY_INFO[] smart_Face_CMP_Query_Info = new SDK_SMART_FACE_CMP_QUERY_INFO[attendCount];
                 // An error code of 1 is treated as success. Records are appended to
@@ -365,7 +369,7 @@ namespace Gartavo
             }
             else if (20 == WbExtend.iOpMode)//查询比对信息
             {
-                SDK_FACE_CMP_QUERY_CONDITION faceCmpQueryInfo = StructUtil.ByteArrayToStruct<SDK_FACE_CMP_QUERY_CONDITION>(WbExtend.uSmart.stCmpInfo);
+                SDK_FACE_CMP_QUERY_CONDITION faceCmpQueryInfo = StructUtils.ConverBytesToStructure<SDK_FACE_CMP_QUERY_CONDITION>(WbExtend.uSmart.stCmpInfo);
                 // The counts are stored even when IsStoreLogs is off and no records are kept.
                 DeviceObject.videoDeviceInfo.iCount = faceCmpQueryInfo.iCount;
                 DeviceObject.videoDeviceInfo.iTotalCount = faceCmpQueryInfo.iTotalCount;

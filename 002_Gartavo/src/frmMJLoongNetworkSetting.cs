@@ -164,6 +164,7 @@ namespace Gartavo
             this.btnGetParams.Name = "btnGetParams";
             this.btnGetParams.Size = new System.Drawing.Size(0x4b, 0x19);
             this.btnGetParams.TabIndex = 0x3ff;
+            this.btnGetParams.Tag = "Get";
             this.btnGetParams.Text = "button1";
             this.btnGetParams.Click += new EventHandler(this.btnGetParams_Click);
             this.btnSetParams.AccessibleRole = AccessibleRole.PushButton;
@@ -171,6 +172,7 @@ namespace Gartavo
             this.btnSetParams.Name = "btnSetParams";
             this.btnSetParams.Size = new System.Drawing.Size(0x4b, 0x19);
             this.btnSetParams.TabIndex = 0x400;
+            this.btnSetParams.Tag = "Set";
             this.btnSetParams.Text = "button1";
             this.btnSetParams.Click += new EventHandler(this.btnSetParams_Click);
             this.txtMac.Location = new System.Drawing.Point(0x84, 180);

@@ -18,7 +18,7 @@ namespace Gartavo.Tests
         private static Thread thread;
         private static SynchronizationContext context;
 
-        static UI()
+        private static void Start()
         {
             ManualResetEvent ready = new ManualResetEvent(false);
             thread = new Thread(() =>
@@ -47,6 +47,10 @@ namespace Gartavo.Tests
         /// </summary>
         public static void Run(Action body)
         {
+            lock (typeof(UI))
+            {
+                if (thread == null) Start();
+            }
             Exception error = null;
             ManualResetEvent done = new ManualResetEvent(false);
             context.Post(delegate
@@ -109,14 +113,14 @@ namespace Gartavo.Tests
         }
 
         /// <summary>
-        /// Closes the next message box and returns its text through the holder.
+        /// Closes the next message box (Mono's MessageBoxForm) and returns its text through the holder.
         /// </summary>
         public static StrongBox<string> CloseMessageBox()
         {
             StrongBox<string> text = new StrongBox<string>();
             OnShown("MessageBoxForm", form =>
             {
-                text.Value = string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { form.Text }));
+                text.Value = Field<string>(form, "msgbox_text");
                 form.Close();
             });
             return text;
