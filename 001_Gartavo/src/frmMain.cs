@@ -24,7 +24,13 @@ namespace Gartavo
             }
             ToolStripMenuItem devices = new ToolStripMenuItem(Pub.GetResText("Main", "mnuDevices", ""));
             devices.Name = "mnuDevices";
-            devices.DropDownItems.Add(Pub.GetResText("Main", "mnuSearchMac", ""), null, delegate { new frmSearchMac().ShowDialog(this); }).Name = "mnuSearchMac";
+            devices.DropDownItems.Add(Pub.GetResText("Main", "mnuSearchMac", ""), null, delegate
+            {
+                using (frmSearchMac form = new frmSearchMac())
+                {
+                    form.ShowDialog(this);
+                }
+            }).Name = "mnuSearchMac";
             devices.DropDownItems.Add(Pub.GetResText("Main", "mnuMJStarTimeGroup", ""), null, delegate
             {
                 frmMJStarTimeGroup form = new frmMJStarTimeGroup();
