@@ -79,7 +79,7 @@ namespace Gartavo
 
         /// <summary>
         /// type 3 is a check-box column with a check box in its header, any other type a text
-        /// column; width 0 lets the column fill what the others leave.
+        /// column; width 0 sizes the column to its cells.
         /// </summary>
         protected void AddColumn(DataGridView grid, int type, string name, bool hidden, bool readOnly, int align, int width)
         {
@@ -94,8 +94,8 @@ namespace Gartavo
             else
             {
                 column = new DataGridViewTextBoxColumn();
-                column.HeaderText = Pub.GetResText(this.formCode, name, name);
             }
+            column.HeaderText = Pub.GetResText(this.formCode, name, name);
             column.Name = name;
             column.Visible = !hidden;
             column.ReadOnly = readOnly;
@@ -107,7 +107,7 @@ namespace Gartavo
             }
             else
             {
-                column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             }
             grid.Columns.Add(column);
         }

@@ -44,6 +44,7 @@ namespace Gartavo
             this.Controls.Add(menu);
             this.IsMdiContainer = true;
             this.Text = Pub.GetResText("Main", "Title", "");
+            this.Size = new System.Drawing.Size(1024, 720);
             this.WindowState = FormWindowState.Maximized;
         }
     }

@@ -217,7 +217,7 @@ namespace grproLib
             this.grid.MultiSelect = false;
             this.grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.grid.BackgroundColor = System.Drawing.SystemColors.Window;
-            this.grid.CurrentCellDirtyStateChanged += new EventHandler(this.grid_CurrentCellDirtyStateChanged);
+            this.grid.CellContentClick += new DataGridViewCellEventHandler(this.grid_CellContentClick);
             this.grid.CellValueChanged += new DataGridViewCellEventHandler(this.grid_CellValueChanged);
             this.grid.CurrentCellChanged += new EventHandler(this.grid_CurrentCellChanged);
             this.Controls.Add(this.grid);
@@ -276,6 +276,7 @@ namespace grproLib
                     DataGridViewCheckBoxColumn check = new DataGridViewCheckBoxColumn();
                     check.TrueValue = -1;
                     check.FalseValue = 0;
+                    check.ReadOnly = true;
                     check.Width = 50;
                     column = check;
                 }
@@ -302,12 +303,13 @@ namespace grproLib
             this.Recordset_PositionChanged(this, EventArgs.Empty);
         }
 
-        // 复选框一点击就提交，使数据行马上得到新值
-        private void grid_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        // 复选框不进入编辑状态：一点击就翻转单元格的值
+        private void grid_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (this.grid.IsCurrentCellDirty)
+            if (e.RowIndex >= 0 && this.grid.Columns[e.ColumnIndex].Name == "Checked")
             {
-                this.grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                DataGridViewCell cell = this.grid[e.ColumnIndex, e.RowIndex];
+                cell.Value = Convert.ToInt32(this.report.Table.Rows[e.RowIndex]["Checked"]) == -1 ? 0 : -1;
             }
         }
 
