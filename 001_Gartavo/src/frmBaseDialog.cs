@@ -90,6 +90,10 @@ namespace Gartavo
                 header.OnCheckBoxClicked += new datagridviewcheckboxHeaderEventHander(this.ch_OnCheckBoxClicked);
                 column = new DataGridViewCheckBoxColumn();
                 column.HeaderCell = header;
+                grid.ColumnHeaderMouseClick += delegate (object sender, DataGridViewCellMouseEventArgs e)
+                {
+                    if (grid.Columns[e.ColumnIndex].HeaderCell == header) header.Toggle();
+                };
             }
             else
             {
@@ -142,7 +146,7 @@ namespace Gartavo
     public delegate void datagridviewcheckboxHeaderEventHander(object sender, datagridviewCheckboxHeaderEventArgs e);
 
     /// <summary>
-    /// A column header holding a check box; a click on the header turns it over.
+    /// A column header holding a check box; a click on the header (Toggle) turns it over.
     /// </summary>
     public class DatagridViewCheckBoxHeaderCell : DataGridViewColumnHeaderCell
     {
@@ -156,7 +160,7 @@ namespace Gartavo
             ControlPaint.DrawCheckBox(graphics, box, this.isChecked ? ButtonState.Checked : ButtonState.Normal);
         }
 
-        protected override void OnMouseClick(DataGridViewCellMouseEventArgs e)
+        public void Toggle()
         {
             this.isChecked = !this.isChecked;
             if (this.OnCheckBoxClicked != null)
@@ -166,7 +170,6 @@ namespace Gartavo
                 this.OnCheckBoxClicked(this, args);
             }
             this.DataGridView.InvalidateCell(this);
-            base.OnMouseClick(e);
         }
     }
 }

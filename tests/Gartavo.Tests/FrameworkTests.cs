@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -22,6 +23,26 @@ namespace Gartavo.Tests
                     ToolStripMenuItem loong = (ToolStripMenuItem)main.MainMenuStrip.Items["mnuLoong"];
                     Assert.Equal("Loong", loong.Text);
                     Assert.Equal(new[] { "Network setting", "Access-control setting" }, loong.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray());
+                }
+            });
+        }
+
+        [Fact]
+        public void HeaderCheckBoxChecksAndClearsEveryRow()
+        {
+            UI.Run(() =>
+            {
+                using (frmSearchMac form = new frmSearchMac())
+                {
+                    form.Show();
+                    DataGridView grid = UI.Find<DataGridView>(form, "dataGrid");
+                    grid.Rows.Add(2);
+                    MethodInfo click = typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                    DataGridViewCellMouseEventArgs args = new DataGridViewCellMouseEventArgs(0, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    click.Invoke(grid, new object[] { args });
+                    Assert.All(grid.Rows.Cast<DataGridViewRow>(), row => Assert.Equal(true, row.Cells[0].Value));
+                    click.Invoke(grid, new object[] { args });
+                    Assert.All(grid.Rows.Cast<DataGridViewRow>(), row => Assert.Equal(false, row.Cells[0].Value));
                 }
             });
         }
