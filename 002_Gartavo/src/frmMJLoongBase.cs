@@ -1,6 +1,7 @@
 namespace Gartavo
 {
     using System.Collections.Generic;
+    using System.Drawing;
 
     /// <summary>
     /// 龙控制器窗体的基类：标题、当前操作，以及在设置窗体与操作窗体之间传递的设置值
@@ -13,6 +14,21 @@ namespace Gartavo
         public static Dictionary<string, string> AccessControlSetting = new Dictionary<string, string>();
         protected static readonly string[] NetworkKeys = new string[] { "IP", "TCPPort", "Submask", "Gateway", "UDPPort", "Mac" };
         protected static readonly string[] AccessControlKeys = new string[] { "OpenDelay", "VerifyMode", "Mac" };
+
+        //龙控制器窗体共用的蓝色标题栏
+        public frmMJLoongBase()
+        {
+            this.lbTitlte.BackColor = Color.Transparent;
+            this.panelEx1.Location = new Point(1, 0);
+            this.panelEx1.Size = new Size(0x144, 0x1f);
+            this.panelEx1.Style.Alignment = StringAlignment.Center;
+            this.panelEx1.Style.BackColor1.Color = Color.FromArgb(1, 0x73, 0xc7);
+            this.panelEx1.Style.BorderSide = DevComponents.DotNetBar.eBorderSide.None;
+            this.panelEx1.Style.Font = new Font("宋体", 13f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
+            this.panelEx1.Style.ForeColor.Color = Color.White;
+            this.btnClosess.BackColor = Color.Transparent;
+            this.btnClosess.Location = new Point(0x126, 0);
+        }
 
         //标题栏显示 "标题 - 操作"
         protected override void InitForm()

@@ -38,16 +38,6 @@ namespace Gartavo
             this.lblMsg = new Label();
             this.panelEx1.SuspendLayout();
             base.SuspendLayout();
-            this.lbTitlte.BackColor = Color.Transparent;
-            this.panelEx1.Location = new Point(1, 0);
-            this.panelEx1.Size = new Size(0x144, 0x1f);
-            this.panelEx1.Style.Alignment = StringAlignment.Center;
-            this.panelEx1.Style.BackColor1.Color = Color.FromArgb(1, 0x73, 0xc7);
-            this.panelEx1.Style.BorderSide = DevComponents.DotNetBar.eBorderSide.None;
-            this.panelEx1.Style.Font = new Font("宋体", 13f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
-            this.panelEx1.Style.ForeColor.Color = Color.White;
-            this.btnClosess.BackColor = Color.Transparent;
-            this.btnClosess.Location = new Point(0x126, 0);
             this.btnOk.Visible = false;
             this.btnCancel.Location = new Point(0xf2, 0x5c);
             this.btnCancel.Tag = "Close";
