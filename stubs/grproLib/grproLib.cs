@@ -198,7 +198,7 @@ namespace grproLib
     }
 
     /// <summary>
-    /// 报表查看器：表格显示数据行，Checked 列为复选框（选中 -1，否则 0）
+    /// 报表查看器：表格显示数据行，Checked 列为复选框（单元格为 true/false，数据行为选中 -1，否则 0）
     /// </summary>
     public class GRDisplayViewer : UserControl
     {
@@ -274,8 +274,6 @@ namespace grproLib
                 if (this.report.Fields[i] == "Checked")
                 {
                     DataGridViewCheckBoxColumn check = new DataGridViewCheckBoxColumn();
-                    check.TrueValue = -1;
-                    check.FalseValue = 0;
                     check.ReadOnly = true;
                     check.Width = 50;
                     column = check;
@@ -295,7 +293,7 @@ namespace grproLib
                 object[] values = new object[this.report.Fields.Count];
                 for (int i = 0; i < values.Length; i++)
                 {
-                    values[i] = row[this.report.Fields[i]];
+                    values[i] = this.report.Fields[i] == "Checked" ? (object)(Convert.ToInt32(row["Checked"]) == -1) : row[this.report.Fields[i]];
                 }
                 this.grid.Rows.Add(values);
             }
@@ -309,7 +307,7 @@ namespace grproLib
             if (e.RowIndex >= 0 && this.grid.Columns[e.ColumnIndex].Name == "Checked")
             {
                 DataGridViewCell cell = this.grid[e.ColumnIndex, e.RowIndex];
-                cell.Value = Convert.ToInt32(this.report.Table.Rows[e.RowIndex]["Checked"]) == -1 ? 0 : -1;
+                cell.Value = Convert.ToInt32(this.report.Table.Rows[e.RowIndex]["Checked"]) != -1;
             }
         }
 
@@ -320,17 +318,7 @@ namespace grproLib
             {
                 return;
             }
-            object value = this.grid[e.ColumnIndex, e.RowIndex].Value;
-            bool isChecked;
-            if (value is bool)
-            {
-                isChecked = (bool)value;
-            }
-            else
-            {
-                isChecked = Convert.ToInt32(value) != 0;
-            }
-            this.report.Table.Rows[e.RowIndex]["Checked"] = isChecked ? -1 : 0;
+            this.report.Table.Rows[e.RowIndex]["Checked"] = (bool)this.grid[e.ColumnIndex, e.RowIndex].Value ? -1 : 0;
         }
 
         // 选中的行成为记录集的当前行

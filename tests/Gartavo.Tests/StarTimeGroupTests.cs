@@ -75,7 +75,21 @@ namespace Gartavo.Tests
 
         private static int[] Ids(string s) => s.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
 
-        private static void Check(Form form, int row, int value) => Grid(form)["Checked", row].Value = value;
+        private static void Check(Form form, int row, bool value) => Grid(form)["Checked", row].Value = value;
+
+        // A left click in the middle of a row's check box, given to the grid as the mouse gives it.
+        private static void ClickBox(Form form, int row)
+        {
+            DataGridView grid = Grid(form);
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["Checked"].Index, row, false);
+            MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            {
+                typeof(DataGridView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { args });
+            }
+        }
+
+        private static object[] Ticks(Form form) => Grid(form).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Checked"].Value).ToArray();
 
         private static string Db(string sql)
         {
@@ -140,8 +154,12 @@ namespace Gartavo.Tests
                     }
 
                     SystemInfo.db.ExecSQL("INSERT INTO MJ_StarUserTimeGroup VALUES ('1', '7', 2)");
-                    Check(form, 0, -1);
-                    Check(form, 1, -1);
+                    ClickBox(form, 1);
+                    ClickBox(form, 1);
+                    Assert.Equal(new object[] { false, false }, Ticks(form));
+                    ClickBox(form, 0);
+                    ClickBox(form, 1);
+                    Assert.Equal(new object[] { true, true }, Ticks(form));
                     using (var boxes = new Boxes("Yes"))
                     {
                         Click(form, "ItemDelete");
@@ -163,8 +181,8 @@ namespace Gartavo.Tests
                 {
                     Func<int> count = () => (int)typeof(frmBaseMDIChildReport).GetMethod("GetCheckedCount", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
                     Assert.Equal(0, count());
-                    for (int i = 0; i < 3; i++) Check(form, i, -1);
-                    Check(form, 1, 0);
+                    for (int i = 0; i < 3; i++) Check(form, i, true);
+                    Check(form, 1, false);
                     Assert.Equal(2, count());
                 });
             });
@@ -183,7 +201,7 @@ namespace Gartavo.Tests
                 Clean(1, 2, Ids(inUse));
                 Open(form =>
                 {
-                    foreach (int id in Ids(check)) Check(form, id - 1, -1);
+                    foreach (int id in Ids(check)) Check(form, id - 1, true);
                     using (var boxes = new Boxes(answer))
                     {
                         Click(form, "ItemDelete");
