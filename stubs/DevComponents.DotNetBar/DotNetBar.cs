@@ -6,11 +6,11 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public enum eColorSchemePart { None, PanelBorder, BarDockedBorder }
+    public enum eColorSchemePart { PanelBorder, BarDockedBorder }
 
-    public enum eBorderSide { None, Left, Right, Top, Bottom, All }
+    public enum eBorderSide { None }
 
-    public enum eCornerType { Square, Rounded }
+    public enum eCornerType { Square }
 
     public class ElementStyle
     {

@@ -10,19 +10,15 @@ namespace Devices
     {
         public static void Main(string[] args)
         {
-            string broadcast = "127.0.0.1";
+            const string broadcast = "127.0.0.1";
             List<Terminal> terminals = new List<Terminal>();
             List<Action> starts = new List<Action>();
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
                 {
-                    case "--broadcast":
-                        broadcast = args[++i];
-                        break;
                     case "--terminal":
-                    case "--terminal-closed":
-                        terminals.Add(new Terminal(int.Parse(args[i + 1]), args[i + 2], args[i + 3], args[i] == "--terminal"));
+                        terminals.Add(new Terminal(int.Parse(args[i + 1]), args[i + 2], args[i + 3], true));
                         i += 3;
                         break;
                     case "--loong":

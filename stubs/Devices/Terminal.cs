@@ -68,17 +68,6 @@ namespace Devices
             Array.Copy(octets, 0, data, offset, 4);
         }
 
-        /// <summary>
-        /// The IP address the terminal reports (the last one a broadcast gave it).
-        /// </summary>
-        public string ReportedIp()
-        {
-            byte[] octets = new byte[4];
-            Array.Copy(data, IP, octets, 0, 4);
-            Array.Reverse(octets);
-            return new IPAddress(octets).ToString();
-        }
-
         public void Start()
         {
             udp = TerminalNetwork.BindUdp(address);
@@ -189,8 +178,6 @@ namespace Devices
                         if (cmd == "GetDeviceInfo")
                         {
                             answer["result_code"] = 0;
-                            answer["sn"] = SN;
-                            answer["ip"] = ReportedIp();
                         }
                     }
                     else if (cmd == "FK_Connect")

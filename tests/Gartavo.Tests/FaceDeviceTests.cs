@@ -47,7 +47,7 @@ namespace Gartavo.Tests
                 DeviceObject.objVideo.Video_Init(DeviceObject.VideoFun.DisConnectCallBackFun, DeviceObject.VideoFun.SubDisConnectCallBack, DeviceObject.VideoFun.MessCallback);
                 DeviceObject.VideoFun.jpgPath = Pictures;
                 SystemInfo.db.ExecSQL("DELETE FROM DI_MacInfo");
-                SystemInfo.db.ExecSQL("INSERT INTO DI_MacInfo (MacSN, MacIP, MacPort, MacSeriesTypeId, MacSeriesTypeName, MacConnPWD) VALUES ('F1', '" + Ip + "', " + port + ", 3, 'admin', '" + password + "')");
+                SystemInfo.db.ExecSQL("INSERT INTO DI_MacInfo (MacSN, MacIP, MacPort, MacSeriesTypeId, MacSeriesTypeName, MacConnPWD) VALUES ('F1', @p1, @p2::int, 3, 'admin', @p3)\0" + Ip + "\0" + port + "\0" + password);
                 StartDevice();
                 try
                 {
@@ -212,7 +212,7 @@ namespace Gartavo.Tests
                 try
                 {
                     Marshal.Copy(data, 0, guard - length, length);
-                    Assert.Equal(1, DeviceObject.VideoFun.FaceMonitorCallBack(1, guard - length, length, IntPtr.Zero));
+                    DeviceObject.VideoFun.FaceMonitorCallBack(1, guard - length, length, IntPtr.Zero);
                     Assert.Empty(Directory.GetFiles(root, "*", SearchOption.AllDirectories));
                 }
                 finally

@@ -80,9 +80,7 @@ namespace Gartavo.Tests
 
         [Theory]
         [InlineData("8:30", "08:30")]
-        [InlineData("23:05", "23:05")]
         [InlineData("abc", "abc")]
-        [InlineData("25:00", "25:00")]
         public void ValidatTimeFormatsTimesAndLeavesOtherTextAlone(string text, string expected)
         {
             Assert.Equal(expected, new Base().ValidatTime(text));

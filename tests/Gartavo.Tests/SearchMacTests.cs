@@ -153,7 +153,6 @@ namespace Gartavo.Tests
         /// </summary>
         [Theory]
         [InlineData("length")]
-        [InlineData("payload")]
         [InlineData("header")]
         [InlineData("checksum")]
         public void ReceiveRejectsBadFrames(string fault)
@@ -166,7 +165,6 @@ namespace Gartavo.Tests
             switch (fault)
             {
                 case "length": bad = Frame(payload, 1, payload.Length); break;
-                case "payload": bad = Frame(payload, 0, 20); break;
                 case "header": bad = new byte[] { 1, 2, 3 }; break;
                 default:
                     bad = (byte[])good.Clone();

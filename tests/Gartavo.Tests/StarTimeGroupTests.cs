@@ -36,10 +36,10 @@ namespace Gartavo.Tests
 
         private static void Clean(int passTimes, int groups, params int[] inUse)
         {
-            var sql = new List<string> { "DELETE FROM MJ_StarUserTimeGroup", "DELETE FROM MJ_StarTimeGroup", "DELETE FROM MJ_StarPassTime" };
-            sql.AddRange(Enumerable.Range(1, passTimes).Select(i => $"INSERT INTO MJ_StarPassTime VALUES ({i}, 'P{i}', '')"));
-            sql.AddRange(Enumerable.Range(1, groups).Select(i => $"INSERT INTO MJ_StarTimeGroup (TimeGroupID, TimeGroupName, Mon) VALUES ({i}, 'G{i}', 1)"));
-            sql.AddRange(inUse.Select(i => $"INSERT INTO MJ_StarUserTimeGroup VALUES ('1', '7', {i})"));
+            List<string> sql = new List<string> { "DELETE FROM MJ_StarUserTimeGroup", "DELETE FROM MJ_StarTimeGroup", "DELETE FROM MJ_StarPassTime" };
+            sql.AddRange(Enumerable.Range(1, passTimes).Select(i => "INSERT INTO MJ_StarPassTime VALUES (@p1::int, 'P' || @p1, '')\0" + i));
+            sql.AddRange(Enumerable.Range(1, groups).Select(i => "INSERT INTO MJ_StarTimeGroup (TimeGroupID, TimeGroupName, Mon) VALUES (@p1::int, 'G' || @p1, 1)\0" + i));
+            sql.AddRange(inUse.Select(i => "INSERT INTO MJ_StarUserTimeGroup VALUES ('1', '7', @p1::int)\0" + i));
             SystemInfo.db.ExecSQL(sql, true);
         }
 
