@@ -159,12 +159,12 @@ namespace Gartavo.Tests
         {
             byte[] payload = new byte[Terminal.DataSize];
             Encoding.ASCII.GetBytes("GOOD").CopyTo(payload, 0);
-            byte[] good = Frame(payload, 0, payload.Length);
+            byte[] good = Frame(payload, 0);
             byte[] bad;
             string expected = "接收数据错误";
             switch (fault)
             {
-                case "length": bad = Frame(payload, 1, payload.Length); break;
+                case "length": bad = Frame(payload, 1); break;
                 case "header": bad = new byte[] { 1, 2, 3 }; break;
                 default:
                     bad = (byte[])good.Clone();
@@ -205,16 +205,16 @@ namespace Gartavo.Tests
             }
         }
 
-        /// <summary>[u16 byte sum of the payload][u16 payload length + lengthError][payload bytes 0..size)</summary>
-        private static byte[] Frame(byte[] payload, int lengthError, int size)
+        /// <summary>[u16 byte sum of the payload][u16 payload length + lengthError][payload]</summary>
+        private static byte[] Frame(byte[] payload, int lengthError)
         {
-            byte[] frame = new byte[4 + size];
+            byte[] frame = new byte[4 + payload.Length];
             ushort sum = 0;
-            for (int i = 0; i < size; i++)
-                sum += payload[i];
+            foreach (byte b in payload)
+                sum += b;
             BitConverter.GetBytes(sum).CopyTo(frame, 0);
-            BitConverter.GetBytes((ushort)(size + lengthError)).CopyTo(frame, 2);
-            Array.Copy(payload, 0, frame, 4, size);
+            BitConverter.GetBytes((ushort)(payload.Length + lengthError)).CopyTo(frame, 2);
+            payload.CopyTo(frame, 4);
             return frame;
         }
 
