@@ -203,31 +203,35 @@ namespace Devices
             }
 
             bool known;
-            lock (this)
+            // Registered before the answer goes out, and under the writer's lock so no capture goes ahead of it.
+            lock (writer)
             {
-                known = sessions.Contains((int)request["session"]);
+                lock (this)
+                {
+                    known = sessions.Contains((int)request["session"]);
+                    if (known)
+                    {
+                        subs.Add(client);
+                    }
+                    if (known && cmd == "face_monitor")
+                    {
+                        // Only pictures put into the folder from now on are sent.
+                        foreach (string file in Directory.GetFiles(folder))
+                        {
+                            if (!lengths.ContainsKey(file))
+                            {
+                                done.Add(file);
+                            }
+                        }
+                        monitors.Add(writer);
+                    }
+                }
+                Send(writer, Answer(cmd, known ? 0 : (int)VIDEO_SDK_RET_CODE.VIDEONET_USER_NOT_LOGIN));
             }
-            Send(writer, Answer(cmd, known ? 0 : (int)VIDEO_SDK_RET_CODE.VIDEONET_USER_NOT_LOGIN));
             if (!known)
             {
                 client.Close();
                 return;
-            }
-            lock (this)
-            {
-                subs.Add(client);
-                if (cmd == "face_monitor")
-                {
-                    // Only pictures put into the folder from now on are sent.
-                    foreach (string file in Directory.GetFiles(folder))
-                    {
-                        if (!lengths.ContainsKey(file))
-                        {
-                            done.Add(file);
-                        }
-                    }
-                    monitors.Add(writer);
-                }
             }
             while ((line = ReadLine(reader)) != null)
             {
