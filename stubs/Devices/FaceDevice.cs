@@ -56,8 +56,8 @@ namespace Devices
             ManualResetEvent stop = new ManualResetEvent(false);
             listener = server;
             stopped = stop;
-            Run(() => Accept(server));
-            Run(() => Watch(stop));
+            Program.InBackground(() => Accept(server));
+            Program.InBackground(() => Watch(stop));
         }
 
         /// <summary>
@@ -84,13 +84,6 @@ namespace Devices
             }
         }
 
-        private static void Run(ThreadStart start)
-        {
-            Thread thread = new Thread(start);
-            thread.IsBackground = true;
-            thread.Start();
-        }
-
         private void Accept(TcpListener server)
         {
             while (true)
@@ -108,7 +101,7 @@ namespace Devices
                 {
                     return;
                 }
-                Run(() => Serve(client));
+                Program.InBackground(() => Serve(client));
             }
         }
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 
 namespace Devices
@@ -37,9 +36,7 @@ namespace Devices
             this.udp = new UdpClient();
             this.udp.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             this.udp.Client.Bind(this.local);
-            Thread thread = new Thread(this.Run);
-            thread.IsBackground = true;
-            thread.Start();
+            Program.InBackground(this.Run);
         }
 
         public void Stop()

@@ -8,6 +8,13 @@ namespace Devices
 {
     public class Program
     {
+        internal static void InBackground(ThreadStart start)
+        {
+            Thread thread = new Thread(start);
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
         public static void Main(string[] args)
         {
             const string broadcast = "127.0.0.1";

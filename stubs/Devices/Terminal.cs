@@ -77,9 +77,7 @@ namespace Devices
                 listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 listener.Start();
                 TcpListener l = listener;
-                Thread thread = new Thread(() => Accept(l));
-                thread.IsBackground = true;
-                thread.Start();
+                Program.InBackground(() => Accept(l));
             }
         }
 
@@ -139,9 +137,7 @@ namespace Devices
                     {
                         clients.Add(client);
                     }
-                    Thread thread = new Thread(() => Serve(client));
-                    thread.IsBackground = true;
-                    thread.Start();
+                    Program.InBackground(() => Serve(client));
                 }
             }
             catch (SocketException)
@@ -247,9 +243,7 @@ namespace Devices
             }
             udp = BindUdp(broadcast);
             UdpClient u = udp;
-            Thread thread = new Thread(() => Listen(u));
-            thread.IsBackground = true;
-            thread.Start();
+            Program.InBackground(() => Listen(u));
         }
 
         public void Stop()
