@@ -6,6 +6,7 @@ dotnet build tests/Gartavo.Tests/Gartavo.Tests.csproj -v q -nologo
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
 out=tests/Gartavo.Tests/bin/Debug/net48
 status=0
+rm -f "$out/results.xml"
 MONO_IOMAP=all xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     "$out/Gartavo.Tests.dll" -noshadow -parallel none -xml "$out/results.xml" "$@" || status=$?
 python3 - "$out/results.xml" <<'PY'

@@ -35,12 +35,11 @@ namespace Gartavo
         public Int32 iIcon;
         public uint dwAttribs;
         /// <summary>
-        /// Without ByValTStr these strings marshal as pointers to ANSI strings, not as inline
-        /// buffers.
+        /// Inline ANSI buffers of MAX_PATH (260) and 80 characters, filled by the shell call.
         /// </summary>
-        [MarshalAs(UnmanagedType.LPStr)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
         public string pszDisplayName;
-        [MarshalAs(UnmanagedType.LPStr)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
         public string pszTypeName;
     }
 
@@ -63,8 +62,7 @@ namespace Gartavo
         [FieldOffset(40)]
         public int iSnapInterval; // 抓图时间间隔
         [FieldOffset(44)]
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-        public string sMachineName; // 机器名称
+        public unsafe fixed byte sMachineName[64]; // 机器名称
         [FieldOffset(108)]
         public int iVideoStartOutPut; // 视频是否起始输出
         [FieldOffset(112)]
@@ -96,7 +94,7 @@ namespace Gartavo
         public int iFontSize;  // 字体大小，0-小，1-标准，2-大
         [FieldOffset(200)]
         public bool bEnable;    // 时间同步使能
-        [FieldOffset(201)]
+        [FieldOffset(204)]
         public int iTimeZone; // 时区
         [FieldOffset(208)]
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
@@ -108,8 +106,7 @@ namespace Gartavo
         [FieldOffset(280)]
         public int iTimeZoneConversionMode; ///< 时区换算模式（年、月、日、时、分、秒）
         [FieldOffset(284)]
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-        public byte[] szModel; // 设备型号
+        public unsafe fixed byte szModel[64]; // 设备型号
         [FieldOffset(348)]
         public int nTimeEnable; // 像素使能
         [FieldOffset(352)]

@@ -479,7 +479,7 @@ namespace Gartavo
        VIDEONET_ACCOUNT_OVERLAP             = -11309,   //用户/组重名
        VIDEONET_ACCOUNT_OBJECT_NONE         = -11310,   //指定用户不存在
        VIDEONET_ACCOUNT_OBJECT_NOT_VALID    = -11311,   //指定用户非法
-       VIDEONET_ACCOUNT_OBJECT_IN_USE       = -113112,  //指定用户处于使用状态
+       VIDEONET_ACCOUNT_OBJECT_IN_USE       = -11312,   //指定用户处于使用状态
        VIDEONET_ACCOUNT_SUBSET_OVERLAP      = -11313,   //子集超范围
        VIDEONET_ACCOUNT_PWD_NOT_VALID       = -11314,   //密码非法
        VIDEONET_ACCOUNT_PWD_NOT_MATCH       = -11315,   //密码不匹配

@@ -32,6 +32,11 @@ namespace Gartavo
         /// true, good receives raise no text message.
         /// </summary>
         public static bool Alter;
+        /// <summary>
+        /// Set by Stop and cleared by Start. While set, the receive callback drops its datagram and
+        /// does not re-arm.
+        /// </summary>
+        private bool stopped;
         #endregion 
 
         /// <summary>
@@ -67,6 +72,7 @@ namespace Gartavo
         }
         public override void Start()
         {
+            stopped = false;
             if (IAsync == null)
                 IAsync = udpClient.BeginReceive(new AsyncCallback(Receive), udpClient);
         }
@@ -74,8 +80,8 @@ namespace Gartavo
         {
             if (IAsync != null)
             {
-                // EndReceive blocks until a datagram arrives if none has yet.
-                udpClient.EndReceive(IAsync, ref ipEndPoint);
+                // The pending receive is left to the Receive callback, which alone ends it.
+                stopped = true;
                 IAsync = null;
             }
         }
@@ -92,11 +98,22 @@ namespace Gartavo
             System.Threading.Thread.Sleep(100);
             udpClient = async.AsyncState as UdpClient;
 
-            // When the socket is gone, the callback returns without re-arming, which ends the
-            // receive loop.
+            // When the socket is gone, or Stop was called, the callback returns without re-arming,
+            // which ends the receive loop. A socket error on receive is reported as a receive error.
             if (udpClient.Client != null)
-                RecBuffer = udpClient.EndReceive(async, ref ipEndPoint);
+            {
+                try
+                {
+                    RecBuffer = udpClient.EndReceive(async, ref ipEndPoint);
+                }
+                catch (SocketException)
+                {
+                    RecBuffer = new byte[0];
+                }
+            }
             else
+                return;
+            if (stopped)
                 return;
 
             UInt16 checkSum = 0; //得到效验和
@@ -155,7 +172,8 @@ namespace Gartavo
                         if (!Alter)
                             msg.Append("接收成功:" + ip.ToString());
                         //收到广播
-                        pushSockets(recInfo, PushSocketsType.Recv);
+                        if (pushSockets != null)
+                            pushSockets(recInfo, PushSocketsType.Recv);
                     }
                 }
             }

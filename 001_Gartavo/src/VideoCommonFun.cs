@@ -405,8 +405,15 @@ namespace Gartavo
         public bool Process(VIDEO_SDK_SMART_WB_CONFIG_EX pConfig)
         {
             IntPtr PC = Marshal.AllocHGlobal(Marshal.SizeOf(pConfig));
-            Marshal.StructureToPtr(pConfig, PC, false);
-            return DeviceObject.objVideo.Video_ListManagementData(DeviceObject.videoDeviceInfo.m_lWBHandle, PC, Marshal.SizeOf(typeof(VIDEO_SDK_SMART_WB_CONFIG_EX)), jpgPath);
+            try
+            {
+                Marshal.StructureToPtr(pConfig, PC, false);
+                return DeviceObject.objVideo.Video_ListManagementData(DeviceObject.videoDeviceInfo.m_lWBHandle, PC, Marshal.SizeOf(typeof(VIDEO_SDK_SMART_WB_CONFIG_EX)), jpgPath);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(PC);
+            }
         }
     }
 }

@@ -288,9 +288,10 @@ namespace Gartavo
                             strDeviceID = i.ToString();
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
-                        
+                        Pub.ShowErrorMsg(ex);
+                        return;
                     }
                     MacSeriesTypeName = Pub.GetResText("", "StaticDev", "");
                 }

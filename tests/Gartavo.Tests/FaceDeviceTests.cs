@@ -222,5 +222,18 @@ namespace Gartavo.Tests
                 }
             });
         }
+
+        // The device configuration loads and marshals at the native offsets: time sync at 200, time zone at 204.
+        [Fact]
+        public void ConfigKeepsTimeSyncAndTimeZoneApart()
+        {
+            SDK_CONFIG_NORMAL config = new SDK_CONFIG_NORMAL();
+            config.iTimeZone = 8;
+            byte[] bytes = StructUtils.StructToBytes(config);
+            Assert.Equal(8, BitConverter.ToInt32(bytes, 204));
+            SDK_CONFIG_NORMAL back = StructUtils.ConverBytesToStructure<SDK_CONFIG_NORMAL>(bytes);
+            Assert.False(back.bEnable);
+            Assert.Equal(8, back.iTimeZone);
+        }
     }
 }

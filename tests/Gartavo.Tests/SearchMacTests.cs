@@ -205,6 +205,47 @@ namespace Gartavo.Tests
             }
         }
 
+        /// <summary>
+        /// A good frame that arrives before a callback is set is passed over, and listening goes on;
+        /// after Stop the next datagram is dropped without a throw, and Start listens again.
+        /// </summary>
+        [Fact]
+        public void ReceiveGoesOnWithoutCallbackAndStopsCleanly()
+        {
+            byte[] good = Frame(new byte[Terminal.DataSize], 0);
+            int received = 0;
+            UdpClients udp = new UdpClients();
+            int port = FreePort();
+            udp.InitSocket(IPAddress.Loopback, port);
+            udp.Start();
+            try
+            {
+                using (UdpClient sender = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                {
+                    Action send = () =>
+                    {
+                        sender.Send(good, good.Length, new IPEndPoint(IPAddress.Loopback, port));
+                        System.Threading.Thread.Sleep(500);
+                    };
+                    send();
+                    udp.pushSockets = (obj, type) => { if (type == UdpClients.PushSocketsType.Recv) received++; };
+                    send();
+                    Assert.Equal(1, received);
+                    System.Threading.Tasks.Task late = System.Threading.Tasks.Task.Run(send);
+                    udp.Stop();
+                    late.Wait();
+                    Assert.Equal(1, received);
+                    udp.Start();
+                    send();
+                    Assert.Equal(2, received);
+                }
+            }
+            finally
+            {
+                udp.Close();
+            }
+        }
+
         /// <summary>[u16 byte sum of the payload][u16 payload length + lengthError][payload]</summary>
         private static byte[] Frame(byte[] payload, int lengthError)
         {
