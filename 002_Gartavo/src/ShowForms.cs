@@ -54,14 +54,18 @@ namespace Gartavo
 
 		private void ShowAccessControlSetting()
 		{
-			frmMJLoongAccessControlSetting frmMJLoongAccessControlSetting = new frmMJLoongAccessControlSetting(this.Pub.GetResText("Main", "mnuLoong", ""), this.Pub.GetResText("Main", "mnuMJLoongAccessControlSetting", ""));
-			frmMJLoongAccessControlSetting.ShowDialog();
+			using (frmMJLoongAccessControlSetting frmMJLoongAccessControlSetting = new frmMJLoongAccessControlSetting(this.Pub.GetResText("Main", "mnuLoong", ""), this.Pub.GetResText("Main", "mnuMJLoongAccessControlSetting", "")))
+			{
+				frmMJLoongAccessControlSetting.ShowDialog();
+			}
 		}
 
 		private void ShowNetworkSetting()
 		{
-			frmMJLoongNetworkSetting frmMJLoongNetworkSetting = new frmMJLoongNetworkSetting(this.Pub.GetResText("Main", "mnuLoong", ""), this.Pub.GetResText("Main", "mnuMJLoongNetworkSetting", ""));
-			frmMJLoongNetworkSetting.ShowDialog();
+			using (frmMJLoongNetworkSetting frmMJLoongNetworkSetting = new frmMJLoongNetworkSetting(this.Pub.GetResText("Main", "mnuLoong", ""), this.Pub.GetResText("Main", "mnuMJLoongNetworkSetting", "")))
+			{
+				frmMJLoongNetworkSetting.ShowDialog();
+			}
 		}
 	}
 }

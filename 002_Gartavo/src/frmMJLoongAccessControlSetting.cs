@@ -134,7 +134,10 @@ namespace Gartavo
         /// </summary>
         private void btnGetParams_Click(object sender, EventArgs e)
         {
-            new frmMJLoongOprt(this.Text, this.btnGetParams.Text, 2).ShowDialog();
+            using (frmMJLoongOprt oprt = new frmMJLoongOprt(this.Text, this.btnGetParams.Text, 2))
+            {
+                oprt.ShowDialog();
+            }
             this.txtOpenDelay.Text = string.IsNullOrEmpty(frmMJLoongBase.AccessControlSetting["OpenDelay"]) ? "5" : frmMJLoongBase.AccessControlSetting["OpenDelay"];
             this.cboVerifyMode.SelectedIndex = frmMJLoongBase.AccessControlSetting["VerifyMode"] == "1" ? 1 : 0;
         }
@@ -146,7 +149,10 @@ namespace Gartavo
         {
             if (this.CheckValue())
             {
-                new frmMJLoongOprt(this.Text, this.btnSetParams.Text, 3).ShowDialog();
+                using (frmMJLoongOprt oprt = new frmMJLoongOprt(this.Text, this.btnSetParams.Text, 3))
+                {
+                    oprt.ShowDialog();
+                }
             }
         }
     }

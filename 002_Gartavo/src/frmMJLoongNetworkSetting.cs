@@ -298,7 +298,10 @@ namespace Gartavo
         /// </summary>
         private void btnGetParams_Click(object sender, EventArgs e)
         {
-            new frmMJLoongOprt(this.Text, this.btnGetParams.Text, 0).ShowDialog();
+            using (frmMJLoongOprt oprt = new frmMJLoongOprt(this.Text, this.btnGetParams.Text, 0))
+            {
+                oprt.ShowDialog();
+            }
             this.txtIP.Text = string.IsNullOrEmpty(frmMJLoongBase.NetworkSetting["IP"]) ? "192.168.1.88" : frmMJLoongBase.NetworkSetting["IP"];
             this.txtTCPPort.Text = string.IsNullOrEmpty(frmMJLoongBase.NetworkSetting["TCPPort"]) ? "36123" : frmMJLoongBase.NetworkSetting["TCPPort"];
             this.txtSubmask.Text = string.IsNullOrEmpty(frmMJLoongBase.NetworkSetting["Submask"]) ? "255.255.255.0" : frmMJLoongBase.NetworkSetting["Submask"];
@@ -319,7 +322,10 @@ namespace Gartavo
         {
             if (this.CheckValue())
             {
-                new frmMJLoongOprt(this.Text, this.btnSetParams.Text, 1).ShowDialog();
+                using (frmMJLoongOprt oprt = new frmMJLoongOprt(this.Text, this.btnSetParams.Text, 1))
+                {
+                    oprt.ShowDialog();
+                }
             }
         }
     }
