@@ -74,9 +74,10 @@ namespace Gartavo
 
         protected override void ExecItemAdd()
         {
+            DataTableReader reader = null;
             try
             {
-                DataTableReader reader = SystemInfo.db.GetDataReader("SELECT 1 FROM MJ_StarPassTime");
+                reader = SystemInfo.db.GetDataReader("SELECT 1 FROM MJ_StarPassTime");
                 // New groups need at least one pass time. Without one, only msg002 is shown.
                 if (reader.Read())
                 {
@@ -95,6 +96,13 @@ namespace Gartavo
             catch (Exception exception)
             {
                 base.Pub.ShowErrorMsg(exception);
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
         }
 
