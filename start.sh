@@ -16,5 +16,5 @@ trap 'kill $devices 2>/dev/null' EXIT
 bin=bin/Debug/net48
 sed -e 's|<value>255.255.255.255</value>|<value>127.0.0.1</value>|' \
     -e "s|<value>FacePictures</value>|<value>$run/FacePictures</value>|" \
-    001_Gartavo/src/App.config > "$bin/Gartavo.exe.config"
+    App.config > "$bin/Gartavo.exe.config"
 MONO_IOMAP=all mono "$bin/Gartavo.exe"
