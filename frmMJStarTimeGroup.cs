@@ -1,7 +1,6 @@
 namespace Gartavo
 {
     using DevComponents.DotNetBar;
-    using DevComponents.DotNetBar.Controls;
     using grproLib;
     using System;
     using System.Collections.Generic;

@@ -84,13 +84,3 @@ namespace DevComponents.DotNetBar
         }
     }
 }
-
-namespace DevComponents.DotNetBar.Controls
-{
-    /// <summary>
-    /// Holds the namespace that the forms import; none of its controls is used.
-    /// </summary>
-    internal static class NamespaceHolder
-    {
-    }
-}
