@@ -11,7 +11,7 @@ namespace Gartavo
 		private void SubAdd(string Name, byte IsLine, bool IsTool)
 		{
 			// The caption key is "mnu" plus the entry name, e.g. mnuMJLoongNetworkSetting.
-			this.FormsList.SubAdd(Name, SystemInfo.res.GetResText("Main", "mnu" + Name, ""), IsLine, IsTool);
+			this.FormsList.SubAdd(Name, SystemInfo.res.GetResText(formCode, "mnu" + Name, ""), IsLine, IsTool);
 		}
 
 		private void SubAdd(string Name, byte IsLine)
@@ -22,7 +22,7 @@ namespace Gartavo
 		public FuncObject GetFormsList()
 		{
 			this.FormsList.Name = "Loong";
-			this.FormsList.Text = SystemInfo.res.GetResText("Main", "mnu" + this.FormsList.Name, "");
+			this.FormsList.Text = SystemInfo.res.GetResText(formCode, "mnu" + this.FormsList.Name, "");
 			// These names must match the strings GetForm compares, and each call appends them
 			// again to the same list.
 			this.SubAdd("MJLoongNetworkSetting", 1);
@@ -30,41 +30,36 @@ namespace Gartavo
 			return this.FormsList;
 		}
 
-		public System.Windows.Forms.Form GetForm(string frmName)
+		public Form GetForm(string frmName)
 		{
-			System.Windows.Forms.Form result = null;
-			string text;
 			// Both dialogs open modally here, so the result is always null; a null or unknown name
 			// opens nothing.
-			if ((text = frmName) != null)
+			if (frmName == "MJLoongNetworkSetting")
 			{
-				if (text == "MJLoongNetworkSetting")
-				{
-					this.ShowNetworkSetting();
-					return result;
-				}
-				if (text == "MJLoongAccessControlSetting")
-				{
-					this.ShowAccessControlSetting();
-					return result;
-				}
+				this.ShowNetworkSetting();
+				return null;
 			}
-			return result;
+			if (frmName == "MJLoongAccessControlSetting")
+			{
+				this.ShowAccessControlSetting();
+				return null;
+			}
+			return null;
 		}
 
 		private void ShowAccessControlSetting()
 		{
-			using (frmMJLoongAccessControlSetting frmMJLoongAccessControlSetting = new frmMJLoongAccessControlSetting(this.Pub.GetResText("Main", "mnuLoong", ""), this.Pub.GetResText("Main", "mnuMJLoongAccessControlSetting", "")))
+			using (frmMJLoongAccessControlSetting form = new frmMJLoongAccessControlSetting(this.Pub.GetResText(formCode, "mnuLoong", ""), this.Pub.GetResText(formCode, "mnuMJLoongAccessControlSetting", "")))
 			{
-				frmMJLoongAccessControlSetting.ShowDialog();
+				form.ShowDialog();
 			}
 		}
 
 		private void ShowNetworkSetting()
 		{
-			using (frmMJLoongNetworkSetting frmMJLoongNetworkSetting = new frmMJLoongNetworkSetting(this.Pub.GetResText("Main", "mnuLoong", ""), this.Pub.GetResText("Main", "mnuMJLoongNetworkSetting", "")))
+			using (frmMJLoongNetworkSetting form = new frmMJLoongNetworkSetting(this.Pub.GetResText(formCode, "mnuLoong", ""), this.Pub.GetResText(formCode, "mnuMJLoongNetworkSetting", "")))
 			{
-				frmMJLoongNetworkSetting.ShowDialog();
+				form.ShowDialog();
 			}
 		}
 	}

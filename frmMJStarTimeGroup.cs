@@ -107,7 +107,7 @@ namespace Gartavo
 
         protected override void ExecItemDelete()
         {
-            int num = 0;
+            int processed = 0;
             int checkedCount = base.GetCheckedCount();
             List<string> sql = new List<string>();
             this.Report.DetailGrid.Recordset.First();
@@ -117,20 +117,11 @@ namespace Gartavo
                 if (this.Report.FieldByName("Checked").AsInteger == -1)
                 {
                     this.GetDelSql(0, ref sql);
-                    BaseItem lblMsg = this.lblMsg;
-                    string[] textArray1 = new string[5];
-                    textArray1[0] = this.GetDelMsg(0);
-                    textArray1[1] = "-";
-                    string[] textArray2 = textArray1;
-                    int index = 2;
-                    num++;
-                    textArray2[index] = num.ToString();
-                    textArray1[3] = "/";
-                    textArray1[4] = checkedCount.ToString();
-                    lblMsg.Text = string.Concat(textArray1);
+                    processed++;
+                    this.lblMsg.Text = this.GetDelMsg(0) + "-" + processed + "/" + checkedCount;
                     // The loop body runs only for checked rows, so checkedCount is at least 1
                     // here. For example, the 3rd of 4 gives 300 / 4 = 75.
-                    this.progBar.Value = (num * 100) / checkedCount;
+                    this.progBar.Value = (processed * 100) / checkedCount;
                     // Lets the label and progress bar repaint while the loop is still running.
                     Application.DoEvents();
                 }
@@ -164,8 +155,7 @@ namespace Gartavo
 
         protected override string GetDelMsg(int rowIndex)
         {
-            string delMsg = base.GetDelMsg(rowIndex);
-            return (base.Pub.GetResText(this.formCode, "Delete", "") + "[" + this.Report.FieldByName("TimeGroupID").AsString + "]" + this.Report.FieldByName("TimeGroupName").AsString);
+            return base.Pub.GetResText(this.formCode, "Delete", "") + "[" + this.Report.FieldByName("TimeGroupID").AsString + "]" + this.Report.FieldByName("TimeGroupName").AsString;
         }
 
         /// <summary>
@@ -175,13 +165,13 @@ namespace Gartavo
         protected override void GetDelSql(int rowIndex, ref List<string> sql)
         {
             DataTableReader reader = null;
-            string str = this.Report.FieldByName("TimeGroupID").AsString;
+            string timeGroupID = this.Report.FieldByName("TimeGroupID").AsString;
             try
             {
-                reader = SystemInfo.db.GetDataReader(base.Pub.GetSQL(DBCode.Time, new string[] { "92", str }));
+                reader = SystemInfo.db.GetDataReader(base.Pub.GetSQL(DBCode.Time, new string[] { "92", timeGroupID }));
                 if (!reader.Read())
                 {
-                    sql.Add(base.Pub.GetSQL(DBCode.Time, new string[] { "93", str }));
+                    sql.Add(base.Pub.GetSQL(DBCode.Time, new string[] { "93", timeGroupID }));
                 }
             }
             catch (Exception exception)
@@ -195,7 +185,6 @@ namespace Gartavo
                     reader.Close();
                 }
             }
-            return;
         }
 
         protected override void InitForm()
@@ -211,14 +200,14 @@ namespace Gartavo
 
         private void InitializeComponent()
         {
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(frmMJStarTimeGroup));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(frmMJStarTimeGroup));
             this.dispView.BeginInit();
             this.pnlDisp.SuspendLayout();
             this.bindingSource.BeginInit();
             this.Statusbar.BeginInit();
             this.panelEx1.SuspendLayout();
             base.SuspendLayout();
-            this.dispView.OcxState = (AxHost.State) manager.GetObject("dispView.OcxState");
+            this.dispView.OcxState = (AxHost.State) resources.GetObject("dispView.OcxState");
             this.dispView.Size = new Size(800, 0x165);
             this.pnlDisp.Location = new Point(0, 0x3f);
             this.pnlDisp.Size = new Size(800, 0x165);
@@ -242,14 +231,14 @@ namespace Gartavo
             this.panelEx1.Style.GradientAngle = 90;
             this.btnClosess.BackgroundStyle.CornerType = eCornerType.Square;
             this.btnClosess.Location = new Point(0x39f, 3);
-            base.ilTreeState.ImageStream = (ImageListStreamer) manager.GetObject("ilTreeState.ImageStream");
+            base.ilTreeState.ImageStream = (ImageListStreamer) resources.GetObject("ilTreeState.ImageStream");
             base.ilTreeState.Images.SetKeyName(0, "T1.bmp");
             base.ilTreeState.Images.SetKeyName(1, "T2.bmp");
             base.ilTreeState.Images.SetKeyName(2, "T3.bmp");
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(800, 450);
-            base.Icon = (Icon) manager.GetObject("$this.Icon");
+            base.Icon = (Icon) resources.GetObject("$this.Icon");
             base.KeyPreview = true;
             base.Name = "frmMJStarTimeGroup";
             this.Text = "MJStarTimeGroup";
