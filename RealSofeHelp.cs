@@ -586,10 +586,9 @@ namespace Gartavo
         /// <returns></returns>
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            // The cast succeeds because TimeGroupsEnum implements IEnumerator; it boxes the
-            // struct, so foreach advances the boxed copy and never the caller's own enumerator
-            // value.
-            return (System.Collections.IEnumerator)GetTimeGroupsEnum(); //调用上面定义的GetTimeGroupsEnum() 
+            // TimeGroupsEnum implements IEnumerator, so the struct is boxed on return, and foreach
+            // advances the boxed copy and never the caller's own enumerator value.
+            return GetTimeGroupsEnum(); //调用上面定义的GetTimeGroupsEnum() 
         }
 
 

@@ -27,7 +27,7 @@ namespace Gartavo
                 // reference and the garbage collector cannot reclaim it. StopReceiveMonitor later
                 // passes this same instance to remove the callback.
                 DeviceObject.FaceMonitorCallBack = new VideoNetAPI.FaceMonitorCallBack(FaceMonitorCallBack);
-                bool isok = DeviceObject.objVideo.Video_SetFaceMonitorCallBack(DeviceObject.videoDeviceInfo.m_lPicHandle, DeviceObject.FaceMonitorCallBack, IntPtr.Zero);
+                DeviceObject.objVideo.Video_SetFaceMonitorCallBack(DeviceObject.videoDeviceInfo.m_lPicHandle, DeviceObject.FaceMonitorCallBack, IntPtr.Zero);
             }
         }
 
@@ -99,7 +99,6 @@ namespace Gartavo
             /*userinfo1*/
             if (PictureHead.nUserInfo1Len != 0)
             {
-                IntPtr dwTemp = new IntPtr(pBuffer.ToInt64() + iOffSet);
                 // The user info 1 section always advances exactly 1024 bytes, whatever
                 // nUserInfo1Len says.
                 iOffSet += 1024;
@@ -108,7 +107,7 @@ namespace Gartavo
             /*picdata*/
             if (PictureHead.nFacePicLen != 0)
             {
-                if (!FitsInBuffer(iOffSet, (long)PictureHead.nFacePicLen, dwDatalen))
+                if (!FitsInBuffer(iOffSet, PictureHead.nFacePicLen, dwDatalen))
                 {
                     return;
                 }
@@ -116,13 +115,13 @@ namespace Gartavo
                 byte[] facebuf = new byte[PictureHead.nFacePicLen];
                 Marshal.Copy(RecvBuff, facebuf, 0, (int)PictureHead.nFacePicLen);
                 szFacePicName = stFaceAttr.stFacePicname;
-                SnapPicture(Path.Combine(jpgPath, szFacePicName), facebuf, (ulong)PictureHead.nFacePicLen);
+                SnapPicture(Path.Combine(jpgPath, szFacePicName), facebuf, PictureHead.nFacePicLen);
                 iOffSet += (int)PictureHead.nFacePicLen;
             }
 
             if (PictureHead.nFramePicLen != 0)
             {
-                if (!FitsInBuffer(iOffSet, (long)PictureHead.nFramePicLen, dwDatalen))
+                if (!FitsInBuffer(iOffSet, PictureHead.nFramePicLen, dwDatalen))
                 {
                     return;
                 }
@@ -130,13 +129,13 @@ namespace Gartavo
                 byte[] framebuf = new byte[PictureHead.nFramePicLen];
                 Marshal.Copy(RecvBuff, framebuf, 0, (int)PictureHead.nFramePicLen);
                 szFacePicName = stFaceAttr.stFramePicname;
-                SnapPicture(Path.Combine(jpgPath, szFacePicName), framebuf, (ulong)PictureHead.nFramePicLen);
+                SnapPicture(Path.Combine(jpgPath, szFacePicName), framebuf, PictureHead.nFramePicLen);
                 iOffSet += (int)PictureHead.nFramePicLen;
             }
 
             if (PictureHead.nLibPicLen != 0)
             {
-                if (!FitsInBuffer(iOffSet, (long)PictureHead.nLibPicLen, dwDatalen))
+                if (!FitsInBuffer(iOffSet, PictureHead.nLibPicLen, dwDatalen))
                 {
                     return;
                 }
@@ -144,13 +143,13 @@ namespace Gartavo
                 byte[] libbuf = new byte[PictureHead.nLibPicLen];
                 Marshal.Copy(RecvBuff, libbuf, 0, (int)PictureHead.nLibPicLen);
                 szFacePicName = stCmpInfo.stIndexInfo.picname;
-                SnapPicture(Path.Combine(jpgPath, szFacePicName), libbuf, (ulong)PictureHead.nLibPicLen);
+                SnapPicture(Path.Combine(jpgPath, szFacePicName), libbuf, PictureHead.nLibPicLen);
                 iOffSet += (int)PictureHead.nLibPicLen;
             }
 
             if (PictureHead.nBodyPicLen != 0)
             {
-                if (!FitsInBuffer(iOffSet, (long)PictureHead.nBodyPicLen, dwDatalen))
+                if (!FitsInBuffer(iOffSet, PictureHead.nBodyPicLen, dwDatalen))
                 {
                     return;
                 }
@@ -158,7 +157,7 @@ namespace Gartavo
                 byte[] bodybuff = new byte[PictureHead.nBodyPicLen];
                 Marshal.Copy(RecvBuff, bodybuff, 0, (int)PictureHead.nBodyPicLen);
                 szFacePicName = stFaceAttr.szBodyPicName;
-                SnapPicture(Path.Combine(jpgPath, szFacePicName), bodybuff, (ulong)PictureHead.nBodyPicLen);
+                SnapPicture(Path.Combine(jpgPath, szFacePicName), bodybuff, PictureHead.nBodyPicLen);
                 iOffSet += (int)PictureHead.nBodyPicLen;
             }
         }
@@ -193,7 +192,6 @@ namespace Gartavo
             DeviceObject.VideoFun.StopOperationList();
             DeviceObject.VideoFun.StopReceiveMonitor();
             DeviceObject.videoDeviceInfo.m_lLogin = 0;
-            bool IsDisconnect = true;
             uint nLoginID = Reconnection(IPAddress, Port);
             // The list management and face monitor subscriptions are restored only after a
             // successful login. The callbacks are recreated because the Stop methods removed them.
@@ -309,7 +307,6 @@ namespace Gartavo
         {
             VIDEO_SDK_SMART_WB_CONFIG_EX WbExtend = new VIDEO_SDK_SMART_WB_CONFIG_EX();
             VIDEO_SDK_FILEINDEX_INFO_EX FileIndexInfo = new VIDEO_SDK_FILEINDEX_INFO_EX();
-            bool flags = false;
             WbExtend = (VIDEO_SDK_SMART_WB_CONFIG_EX)Marshal.PtrToStructure(pConfig, typeof(VIDEO_SDK_SMART_WB_CONFIG_EX));
             FileIndexInfo = StructUtils.ConverBytesToStructure<VIDEO_SDK_FILEINDEX_INFO_EX>(WbExtend.uSmart.stUserInfo);
 

@@ -43,7 +43,7 @@ namespace Gartavo
             this.panelEx1.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
             this.panelEx1.Style.BorderSide = DevComponents.DotNetBar.eBorderSide.None;
             this.panelEx1.Style.BorderWidth = 0;
-            this.panelEx1.Style.Font = new Font("宋体", 13F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
+            this.panelEx1.Style.Font = new Font("宋体", 13F, FontStyle.Bold, GraphicsUnit.Point, 134);
             this.panelEx1.Style.ForeColor.Color = Color.White;
             this.panelEx1.Style.GradientAngle = 90;
             this.lbTitlte.BackColor = Color.Transparent;

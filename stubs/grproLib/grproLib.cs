@@ -293,7 +293,7 @@ namespace grproLib
                 object[] values = new object[this.report.Fields.Count];
                 for (int i = 0; i < values.Length; i++)
                 {
-                    values[i] = this.report.Fields[i] == "Checked" ? (object)(Convert.ToInt32(row["Checked"]) == -1) : row[this.report.Fields[i]];
+                    values[i] = this.report.Fields[i] == "Checked" ? Convert.ToInt32(row["Checked"]) == -1 : row[this.report.Fields[i]];
                 }
                 this.grid.Rows.Add(values);
             }
