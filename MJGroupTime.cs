@@ -21,7 +21,7 @@ namespace Gartavo
             string[] strArry = Src.Split(new char[] { '@' });
             if (strArry.Length == 15)
             {
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < count; i++)
                 {
                     // A failed parse, including a value over 255, silently stores 0. Exists is
                     // still set true.

@@ -269,11 +269,11 @@ namespace Gartavo
         private void TextBox_TextChanged(object sender, EventArgs e)
         {
             int port;
-            if (int.TryParse(this.txtTCPPort.Text, out port) && port > 0xffff)
+            if (int.TryParse(this.txtTCPPort.Text, out port) && port > IPEndPoint.MaxPort)
             {
                 this.txtTCPPort.Text = "65535";
             }
-            if (int.TryParse(this.txtUDPPort.Text, out port) && port > 0xffff)
+            if (int.TryParse(this.txtUDPPort.Text, out port) && port > IPEndPoint.MaxPort)
             {
                 this.txtUDPPort.Text = "65535";
             }

@@ -17,8 +17,8 @@ namespace Gartavo
         private TextBox txtID;
         private Label lblName;
         private TextBox txtName;
-        private Label[] lblDays = new Label[7];
-        private ComboBox[] cbDays = new ComboBox[7];                 //每天的通行时间，项为 TimeGroup
+        private Label[] lblDays = new Label[Days.Length];
+        private ComboBox[] cbDays = new ComboBox[Days.Length];                 //每天的通行时间，项为 TimeGroup
 
         public frmMJStarTimeGroupAdd(string id)
         {
@@ -75,7 +75,7 @@ namespace Gartavo
             // 
             // 每天的通行时间
             // 
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < Days.Length; i++)
             {
                 this.lblDays[i] = new Label();
                 this.lblDays[i].Location = new Point(15, 104 + i * 28);
@@ -114,7 +114,7 @@ namespace Gartavo
                 reader = SystemInfo.db.GetDataReader(Pub.GetSQL(DBCode.Time, new string[] { "88" }));
                 while (reader.Read())
                 {
-                    for (int i = 0; i < 7; i++)
+                    for (int i = 0; i < Days.Length; i++)
                     {
                         this.cbDays[i].Items.Add(new TimeGroup(reader["PassTimeID"].ToString(), reader["PassTimeName"].ToString()));
                     }
@@ -123,7 +123,7 @@ namespace Gartavo
                 if (this.id == "")
                 {
                     //新增：每天先选第一个通行时间
-                    for (int i = 0; i < 7; i++)
+                    for (int i = 0; i < Days.Length; i++)
                     {
                         if (this.cbDays[i].Items.Count > 0) this.cbDays[i].SelectedIndex = 0;
                     }
@@ -135,7 +135,7 @@ namespace Gartavo
                     {
                         this.txtID.Text = reader["TimeGroupID"].ToString();
                         this.txtName.Text = reader["TimeGroupName"].ToString();
-                        for (int i = 0; i < 7; i++)
+                        for (int i = 0; i < Days.Length; i++)
                         {
                             SelectPassTime(this.cbDays[i], reader[Days[i]].ToString());
                         }
@@ -188,7 +188,7 @@ namespace Gartavo
                 param[n++] = this.id;
             }
             param[n++] = name;
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < Days.Length; i++)
             {
                 TimeGroup item = (TimeGroup)this.cbDays[i].SelectedItem;
                 param[n++] = item == null ? "" : item.id;
