@@ -20,14 +20,14 @@ namespace Gartavo
         {
             this.lbTitlte.BackColor = Color.Transparent;
             this.panelEx1.Location = new Point(1, 0);
-            this.panelEx1.Size = new Size(0x144, 0x1f);
+            this.panelEx1.Size = new Size(324, 31);
             this.panelEx1.Style.Alignment = StringAlignment.Center;
-            this.panelEx1.Style.BackColor1.Color = Color.FromArgb(1, 0x73, 0xc7);
+            this.panelEx1.Style.BackColor1.Color = Color.FromArgb(1, 115, 199);
             this.panelEx1.Style.BorderSide = DevComponents.DotNetBar.eBorderSide.None;
-            this.panelEx1.Style.Font = new Font("宋体", 13f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
+            this.panelEx1.Style.Font = new Font("宋体", 13f, FontStyle.Bold, GraphicsUnit.Point, 134);
             this.panelEx1.Style.ForeColor.Color = Color.White;
             this.btnClosess.BackColor = Color.Transparent;
-            this.btnClosess.Location = new Point(0x126, 0);
+            this.btnClosess.Location = new Point(294, 0);
         }
 
         //标题栏显示 "标题 - 操作"
