@@ -254,7 +254,7 @@ namespace Gartavo
             string strDeviceID = "";          //设备ID
             string strNetIP = "";             //IP地址            
             string strNetPort = "5005";  //通讯端口
-            string strIconCode = "";
+            string strInsertSQL = "";
             string IsDefault = "";
             if (SystemInfo.ShowKQ == 1 && SystemInfo.ShowMJ == 1)
             {
@@ -299,14 +299,14 @@ namespace Gartavo
                 {
                     MacSeriesTypeName = Pub.GetResText("", "StarDev", "");
                 }
-                strIconCode = Pub.GetSQL(DBCode.DB_000300, new string[] { "3", strDeviceID, ((int)DeviceConnectionType.LAN).ToString(), "", "LAN", strNetIP, strNetPort, "0", "", "", Convert.ToByte(false).ToString(), this.MacSeriesTypeId.ToString(), this.MacSeriesTypeName, "", "0", "", "", IsDefault });                                                                                                //添加终端
+                strInsertSQL = Pub.GetSQL(DBCode.DB_000300, new string[] { "3", strDeviceID, ((int)DeviceConnectionType.LAN).ToString(), "", "LAN", strNetIP, strNetPort, "0", "", "", Convert.ToByte(false).ToString(), this.MacSeriesTypeId.ToString(), this.MacSeriesTypeName, "", "0", "", "", IsDefault });                                                                                                //添加终端
             }
             try
             {
                 objReader = SystemInfo.db.GetDataReader(Pub.GetSQL(DBCode.DB_000300, new string[] { "809", strDeviceID }));
                 if (!objReader.Read())
                 {
-                    SystemInfo.db.ExecSQL(strIconCode);
+                    SystemInfo.db.ExecSQL(strInsertSQL);
                 }
             }
             catch (Exception ex)
@@ -329,7 +329,7 @@ namespace Gartavo
             string strMsg = "";         //终端设备当前时间
             DateTime dt = new DateTime();
             string strCmd = "";           //存放当前进行试验的命令常量字符串
-            int passIntegration = 0;    //终端设备密码
+            int password = 0;    //终端设备密码
             foreach (int key in list)    //连接选择命令
             {
                 switch (key)
@@ -339,7 +339,7 @@ namespace Gartavo
                         strCmd = "GetDeviceInfo";
                         DeviceCmd cmd = new DeviceCmd(strCmd);
                         StringBuilder sb = new StringBuilder(Newtonsoft.Json.JsonConvert.SerializeObject(cmd));
-                        if (DeviceObject.socKetClient.Open(connInfo.NetHost, 5005, passIntegration))
+                        if (DeviceObject.socKetClient.Open(connInfo.NetHost, 5005, password))
                         {
                             if (DeviceObject.socKetClient.SendData(ref sb))
                             {
